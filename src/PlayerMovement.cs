@@ -38,6 +38,7 @@ public class PlayerMovement : CharacterMovement
     /// </summary>
     void OnDisable()
     {
+        velocity = Vector2.zero;
         rigidbody.velocity = Vector2.zero;
         GetComponent<Animator>().SetBool("IsMoving", false);
     }
