@@ -446,9 +446,9 @@ namespace UnityEngine
         /// </summary>
         internal static void Print(string kind, GameObject o, string detail)
         {
-            if (!building && (o == null || !o.IsPrefab))
+            if (!building && !o.IsPrefab)
             {
-                Print(kind, o == null ? "" : o.name, detail);
+                Print(kind, o.name, detail);
             }
         }
 
