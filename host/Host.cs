@@ -1,6 +1,7 @@
 // The host: does the engine player's part on the engine stand-in. It registers the game's scenes,
 // loads MainMenu, runs frames of 0.02 s and takes one typed command a line.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -58,13 +59,13 @@ public class Host
                 Click(words[1]);
                 break;
             case "look":
-                foreach (GameObject o in Engine.Objects.Where(o => o.activeInHierarchy))
+                foreach (GameObject o in Active)
                 {
                     Console.WriteLine(o.name + " " + (Vector2)o.transform.position);
                 }
                 break;
             case "gizmos":
-                foreach (GameObject o in Engine.Objects.Where(o => o.activeInHierarchy))
+                foreach (GameObject o in Active)
                 {
                     o.SendMessage("OnDrawGizmos");
                 }
@@ -77,6 +78,8 @@ public class Host
         }
         return !Engine.QuitRequested;
     }
+
+    static IEnumerable<GameObject> Active => Engine.Objects.Where(o => o.activeInHierarchy);
 
     static float Seconds(string word)
     {
@@ -93,7 +96,7 @@ public class Host
 
     static void Click(string name)
     {
-        Button button = Engine.Objects.Where(o => o.activeInHierarchy && o.name == name)
+        Button button = Active.Where(o => o.name == name)
             .Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
         if (button == null)
         {

@@ -130,7 +130,7 @@ namespace UnityEngine
 
             foreach (Routine r in routines.ToList())
             {
-                if (!r.stopped && r.method != null && time + 1e-6 >= r.at)
+                if (r.method != null && time + 1e-6 >= r.at)
                 {
                     routines.Remove(r);
                     if (!r.owner.gameObject.destroyed)
@@ -195,7 +195,7 @@ namespace UnityEngine
             {
                 building = false;
             }
-            Console.WriteLine("[scene] " + sceneNames[index] + ": loaded");
+            Print("scene", sceneNames[index], "loaded");
             foreach (Component c in toWake)
             {
                 if (!c.gameObject.destroyed && c.gameObject.activeInHierarchy)

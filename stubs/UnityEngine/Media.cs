@@ -44,7 +44,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip)
         {
             playing = true;
-            until = System.Math.Max(isPlaying ? until : 0, Engine.time + clip.length);
+            until = System.Math.Max(until, Engine.time + clip.length);
             Engine.Print("sound", gameObject, clip.name);
         }
     }
