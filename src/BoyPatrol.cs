@@ -16,7 +16,8 @@ public class BoyPatrol : iState // PatrolState class
     //OnStateEnter function
     public override bool OnStateEnter()
     {
-        // A missing point or empty Links is only logged, and entry still returns true.
+        // A missing point or empty Links is only logged, and entry still returns true. The last
+        // target then stands, or, with none yet, the route's first point.
         try
         {
             basic = (Boy_States)Machine; // Set class base script as base script
@@ -30,6 +31,10 @@ public class BoyPatrol : iState // PatrolState class
         catch (System.Exception e)
         {
             Debug.Log(e.Message);
+        }
+        if (_nextPoint == null)
+        {
+            _nextPoint = basic.PatrolPoints[0].GetComponent<Patrol_Points>();
         }
         return true;
     }
@@ -51,7 +56,8 @@ public class BoyPatrol : iState // PatrolState class
         Vector3 dir = _dirDel.normalized;
 
         // Moves the transform directly, not through physics.
-        basic.transform.position += dir * basic._speed * Time.deltaTime; //move
+        // The step stops at the target, so a fast boy does not overshoot it.
+        basic.transform.position += dir * Mathf.Min(basic._speed * Time.deltaTime, _dirDel.magnitude); //move
 
         Vector2 _currentpos = basic.transform.position;
         basic._automaton.Anim.SetFloat("Speed", 1f);
@@ -65,8 +71,7 @@ public class BoyPatrol : iState // PatrolState class
             return;
         }
 
-        // Arrival means within 0.07 units, so each step (_speed × deltaTime) must be able to land
-        // inside it.
+        // Arrival means within 0.07 units.
         if (Vector2.Distance(_currentpos, nextPost) < 0.07)
         {
             basic.ChangeState(StateType.Idle);

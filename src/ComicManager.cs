@@ -50,8 +50,10 @@ public class ComicManager : MonoBehaviour
         {
           if(skipInstruction.activeInHierarchy)
           {
-            // Stopping the coroutines keeps the sequence from starting a second scene load later.
+            // Stopping the coroutines keeps the sequence from starting a second scene load later,
+            // and turning Update off keeps later presses from starting more.
             StopAllCoroutines();
+            enabled = false;
             if(Type == CutsceneType.Start)
             {
                 Controller.Instance.LoadSceneAsync(SceneType.Tutorial);
@@ -96,6 +98,7 @@ public class ComicManager : MonoBehaviour
       
         yield return new WaitForSeconds(8);
 
+        enabled = false;
         Controller.Instance.LoadSceneAsync(SceneType.Tutorial);
        yield return null;
     }
@@ -139,6 +142,7 @@ public class ComicManager : MonoBehaviour
       
         yield return new WaitForSeconds(5);
 
+        enabled = false;
         Controller.Instance.LoadSceneAsync(SceneType.MainMenu);
        yield return null;
     }

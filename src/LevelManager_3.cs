@@ -53,7 +53,7 @@ public class LevelManager_3 : LevelManager
             message.text += text;
         }
 
-        else
+        else if (!levelHasCompleted)
         {
             CheckDolls();
         }
@@ -84,6 +84,7 @@ public class LevelManager_3 : LevelManager
 
     protected override void CompleteLevel()
     {
+        levelHasCompleted = true;
         girl.Play("Become-Real-Girl", 0);
         DialogueManager.instance.StartDialogue(5, 5);
     }

@@ -12,8 +12,7 @@ public class Movement : MonoBehaviour
     }
 
     /// <summary>
-    /// Multiplying velocity by deltaTime makes speed depend on frame rate, so MovementSpeed is
-    /// tuned to that.
+    /// Velocity is already per second, so MovementSpeed is in units per second at any frame rate.
     /// </summary>
     void Update()
     {
@@ -21,6 +20,6 @@ public class Movement : MonoBehaviour
        float y = Input.GetAxis("Vertical");
 
        Vector2 move = new Vector2(x,y);
-       myRbdy.velocity= move * MovementSpeed * Time.deltaTime;
+       myRbdy.velocity= move * MovementSpeed;
     }
 }

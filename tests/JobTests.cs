@@ -45,9 +45,12 @@ public class JobTests : GameTest
     public void OpeningComicFadesPanelsInTurnThenOutThenLoadsTutorial()
     {
         Enter(SceneType.StartCutscene);
-        Play("wait 30");
-        InOrder(Printed(), "[alpha] Panel 1: 1", "[alpha] Panel 2: 1", "[alpha] Panel 3: 1",
+        // Submit twice in the second between the comic's own load and the scene change.
+        Play("wait 24", "press Submit", "press Submit", "wait 6");
+        string printed = Printed();
+        InOrder(printed, "[alpha] Panel 1: 1", "[alpha] Panel 2: 1", "[alpha] Panel 3: 1",
             "[alpha] Panel 1: 0", "[alpha] Panel 2: 0", "[alpha] Panel 3: 0", "[scene] Tutorial: loaded");
+        Assert.Equal(2, printed.Split("[scene] Tutorial: loaded").Length);
     }
 
     [Fact]
@@ -56,8 +59,11 @@ public class JobTests : GameTest
         Enter(SceneType.StartCutscene);
         Play("press Submit");
         Assert.True(Find("SkipHint").activeSelf);
-        Play("press Submit", "wait 1.1");
+        Printed();
+        Play("press Submit", "press Submit", "wait 1.1");
         Assert.Equal((int)SceneType.Tutorial, ActiveScene);
+        Play("wait 2");
+        Assert.Equal(2, Printed().Split("[scene] Tutorial: loaded").Length);
 
         Enter(SceneType.GameComplete);
         Play("press Submit", "press Submit", "wait 1.1");

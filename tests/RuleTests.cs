@@ -124,7 +124,25 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void MovementVelocityIsAxesTimesSpeedTimesDeltaTime()
+    public void BoyOffTheRouteHeadsForItsFirstPointAndAFastBoyStopsAtEachTarget()
+    {
+        Enter(SceneType.Level2);
+        GameObject boy = Find("Boy");
+        Boy_Automaton automaton = boy.GetComponent<Boy_Automaton>();
+        automaton._speed = 100;
+        boy.transform.position = new Vector3(0, 8, 0);
+        Play("click Next", "click Next", "click Next", "click Next", "click Next", "wait 0.6");
+        Assert.Equal(StateType.Idle, automaton.CurrentState);
+        Assert.True(Vector2.Distance(boy.transform.position, new Vector2(-3, 4)) < 0.07f);
+
+        Play("wait 0.6");
+        Assert.Equal(StateType.Idle, automaton.CurrentState);
+        Assert.True(Vector2.Distance(boy.transform.position, new Vector2(3, 4)) < 0.07f);
+        Assert.DoesNotContain("[error]", Printed());
+    }
+
+    [Fact]
+    public void MovementVelocityIsAxesTimesSpeedAtAnyFrameTime()
     {
         Engine.Reset();
         Movement movement = null;
@@ -140,6 +158,9 @@ public class RuleTests : GameTest
         Engine.SetAxis("Horizontal", 1);
         Engine.SetAxis("Vertical", -0.5f);
         Engine.Step();
-        Assert.Equal(new Vector2(1, -0.5f).ToString(), movement.GetComponent<Rigidbody2D>().velocity.ToString());
+        Assert.Equal(new Vector2(50, -25).ToString(), movement.GetComponent<Rigidbody2D>().velocity.ToString());
+        Engine.FrameTime = 0.01f;
+        Engine.Step();
+        Assert.Equal(new Vector2(50, -25).ToString(), movement.GetComponent<Rigidbody2D>().velocity.ToString());
     }
 }

@@ -125,6 +125,7 @@ namespace UnityEngine
     {
         public static float Abs(float f) => Math.Abs(f);
         public static int Min(int a, int b) => Math.Min(a, b);
+        public static float Min(float a, float b) => Math.Min(a, b);
     }
 
     public static class Random
