@@ -10,7 +10,7 @@ public class BoyInteract : iState
 
     const float _countDown = 2f;
     private float _currentCountDown = 2f;
-    private ushort haha;
+    private ushort catchLinesShown;
     private bool done = false;
     public override bool OnStateEnter()
     {
@@ -35,8 +35,8 @@ public class BoyInteract : iState
             }
             else
             {
-                DialogueManager.instance.StartDialogue((ushort)(7 + haha), (ushort)(7 + haha));
-                haha++;
+                DialogueManager.instance.StartDialogue((ushort)(7 + catchLinesShown), (ushort)(7 + catchLinesShown));
+                catchLinesShown++;
                 basic.Anim.Play("Ghost_Interact", 0);
             }
         }
