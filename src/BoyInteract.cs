@@ -9,7 +9,7 @@ public class BoyInteract : iState
     public override StateType Type => StateType.Interact;
 
     const float _countDown = 2f;
-    private float _currentCountDown = 2f;
+    private float _currentCountDown = _countDown;
     private ushort catchLinesShown;
     private bool done = false;
     public override bool OnStateEnter()
