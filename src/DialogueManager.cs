@@ -75,12 +75,12 @@ public class DialogueManager : MonoBehaviour
         {
             if (lastIndex == 4)
             {
-                (LevelManager.Instance as LevelManager_2).Invoke("StartLevel", 0);
+                LevelManager.Instance.Invoke("StartLevel", 0);
             }
 
             if (lastIndex == 6)
             {
-                (LevelManager.Instance as LevelManager_2).Invoke("CompleteLevel", 0);
+                LevelManager.Instance.Invoke("CompleteLevel", 0);
             }
         }
 
@@ -88,22 +88,22 @@ public class DialogueManager : MonoBehaviour
         {
             if (lastIndex == 4)
             {
-                (LevelManager.Instance as LevelManager_3).Invoke("StartLevel", 0);
+                LevelManager.Instance.Invoke("StartLevel", 0);
             }
 
             else if (lastIndex == 5)
             {
-                (LevelManager.Instance as LevelManager_3).Invoke("PlayFamilyPictureAnimation", 0);
+                LevelManager.Instance.Invoke("PlayFamilyPictureAnimation", 0);
             }
 
             else if (lastIndex == 6)
             {
-                (LevelManager.Instance as LevelManager_3).Invoke("RestartLevel", 0);
+                LevelManager.Instance.Invoke("RestartLevel", 0);
             }
 
             else if (lastIndex == 7)
             {
-                (LevelManager.Instance as LevelManager_3).Invoke("FailLevel", 0);
+                LevelManager.Instance.Invoke("FailLevel", 0);
             }
         }
 

@@ -93,7 +93,7 @@ public class LevelManager_1 : LevelManager
 
         levelHasStarted = true;
         // Reset only here. CloseRecipe runs this just once because it checks levelHasStarted.
-        remainingTime = (float)startTime;
+        remainingTime = startTime;
     }
 
     protected override void CompleteLevel()

@@ -70,7 +70,7 @@ public class LevelManager_2 : LevelManager
 
         levelHasStarted = true;
         boyMovement.enabled = true;
-        remainingTime = (float)startTime;
+        remainingTime = startTime;
     }
 
     protected override void CompleteLevel()
