@@ -47,9 +47,9 @@ public class BoyPatrol : iState // PatrolState class
     //on update
     public override void OnStateUpdate()
     {
-        Vector3 nextPost = _nextPoint.transform.position;
+        Vector3 nextPos = _nextPoint.transform.position;
 
-        Vector3 _dirDel = nextPost - basic.transform.position;
+        Vector3 _dirDel = nextPos - basic.transform.position;
         // Z is dropped so a depth difference does not tilt the direction.
         _dirDel.z = 0f;
 
@@ -72,7 +72,7 @@ public class BoyPatrol : iState // PatrolState class
         }
 
         // Arrival means within 0.07 units.
-        if (Vector2.Distance(_currentpos, nextPost) < 0.07)
+        if (Vector2.Distance(_currentpos, nextPos) < 0.07)
         {
             basic.ChangeState(StateType.Idle);
         }

@@ -13,7 +13,7 @@ public class Boy_Automaton : Boy_States
     public float Radius;
     private int _layerMask;
 
-    private RaycastHit2D Player;
+    private RaycastHit2D _playerHit;
 
     public Animator Anim;
     public float Distance;
@@ -95,10 +95,10 @@ public class Boy_Automaton : Boy_States
     public bool PlayerCheck(Vector3 dir)
     {
         // Only the Player layer is tested, so colliders on other layers do not block sight.
-        Player = Physics2D.Raycast(transform.position, dir, Distance, _playerLayerMask);
+        _playerHit = Physics2D.Raycast(transform.position, dir, Distance, _playerLayerMask);
 
 
-        if (Player.collider != null)
+        if (_playerHit.collider != null)
         {
             return true;
         }

@@ -19,7 +19,7 @@ public class ObjPooling : MonoBehaviour
     float spawnXPos = 110;
 
     GameObject[] Columns;
-    float timeSinceeLastSpawn;
+    float timeSinceLastSpawn;
     int currentColumn = 0;
 
     void Start()
@@ -34,11 +34,11 @@ public class ObjPooling : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        timeSinceeLastSpawn += Time.deltaTime;
+        timeSinceLastSpawn += Time.deltaTime;
         // One spawn every SpawnRate seconds; with 5 objects at 4 s, each is reused every 20 s.
-        if (timeSinceeLastSpawn >= SpawnRate)
+        if (timeSinceLastSpawn >= SpawnRate)
         {
-            timeSinceeLastSpawn = 0;
+            timeSinceLastSpawn = 0;
             Columns[currentColumn].SetActive(true);
             float spawnYPos = Random.Range(ColumnMin, ColumnMax);
             Columns[currentColumn].transform.position = new Vector2(spawnXPos, spawnYPos); currentColumn++;
