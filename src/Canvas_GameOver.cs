@@ -9,8 +9,7 @@ public class Canvas_GameOver : MonoBehaviour
 
         // The level is reloaded by casting the build index, so SceneType values must match the
         // scene build order.
-        var _currentLevel = (SceneType)SceneManager.GetActiveScene().buildIndex;
-        Controller.Instance.LoadSceneAsync(_currentLevel);
+        Controller.Instance.LoadSceneAsync((SceneType)SceneManager.GetActiveScene().buildIndex);
     }
 
     public void GoToTitleScreen()

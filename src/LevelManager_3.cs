@@ -49,8 +49,7 @@ public class LevelManager_3 : LevelManager
             DialogueManager.instance.StartDialogue(3, 4);
             // Needs DollsInRoom to hold at least three dolls. The names are appended to the
             // existing message text.
-            var text = string.Format("{0}, {1}, and {2}.", RequiredDolls[0].name, RequiredDolls[1].name, RequiredDolls[2].name);
-            message.text += text;
+            message.text += string.Format("{0}, {1}, and {2}.", RequiredDolls[0].name, RequiredDolls[1].name, RequiredDolls[2].name);
         }
 
         else if (!levelHasCompleted)
